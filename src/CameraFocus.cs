@@ -62,10 +62,12 @@ public class CameraFocus : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
+        // A move still under way counts from its own target, so its descent is not lost.
+        Vector3 from = isCameraMoving ? target : cameraCont.transform.position;
         if(other.tag == "Collider")
         {
             // Each regular level drops the camera target by targetMove, -10 by default.
-            target = new Vector3(cameraCont.transform.position.x, cameraCont.transform.position.y + targetMove, cameraCont.transform.position.z);
+            target = new Vector3(from.x, from.y + targetMove, from.z);
             timer = 0;
             isCameraMoving = true;
             currentLevel++;
@@ -78,7 +80,7 @@ public class CameraFocus : MonoBehaviour
         else if(other.tag == "FinalCollider")
         {
             // The final level drops a fixed 35 units and does not hand a new board to MouseMove.
-            target = new Vector3(cameraCont.transform.position.x, cameraCont.transform.position.y - 35f, cameraCont.transform.position.z);
+            target = new Vector3(from.x, from.y - 35f, from.z);
             timer = 0;
             isCameraMoving = true;
             currentLevel++;

@@ -88,6 +88,13 @@ public class GameTests
         Assert.InRange(Height("CameraTarget"), -9.99f, -0.01f);
         Host.Command("frames 1500");
         Assert.Equal(-10f, Height("CameraTarget"), 3);
+        // A level reached while the camera still eases counts from the pending target.
+        Host.Command("enter Hole2");
+        Host.Command("frames 60");
+        Host.Command("enter Hole3");
+        Host.Command("ball 0 -60 0");
+        Host.Command("frames 1500");
+        Assert.Equal(-55f, Height("CameraTarget"), 2);
     }
 
     [Fact]
