@@ -28,7 +28,7 @@ public class CameraFocus : MonoBehaviour
         cameraCont = GameObject.Find("CameraTarget");
         currentBoard = GameObject.Find("Board1");
         currentLevel = 0;
-        boardContainer = GameObject.Find("BoardContainer").gameObject;
+        boardContainer = GameObject.Find("BoardContainer");
         startGame = GameObject.Find("SceneObjects").GetComponent<StartGame>();
         mouseMove = GameObject.Find("SceneObjects").GetComponent<MouseMove>();
         localGet = GameObject.Find("Main Camera").GetComponent<getMeasurements>();

@@ -21,8 +21,6 @@ namespace UnityEngine
             all.Add(this);
         }
 
-        public GameObject gameObject => this;
-
         public static GameObject Find(string name) => all.Find(o => o.name == name);
 
         public T AddComponent<T>() where T : Component, new()
